@@ -1,10 +1,7 @@
 using System;
 using System.Text;
-using DataOwnerSample;
 using DataModel.DataSpace;
 using UnityEngine;
-using Choice;
-using PixelsoftGames.Extensions;
 
 public class MELeaderInfoUIItem : MonoBehaviourExt
 {

@@ -1,0 +1,31 @@
+namespace DataModel.DataSpace
+{
+	public enum MapId
+	{
+		City,
+		Desert,
+		Mountains
+	}
+
+	public enum CarId
+	{
+		None,
+		Hatchback,
+		Coupe,
+		Roadster
+	}
+
+	public enum ColorId
+	{
+		White,
+		Red,
+		Blue
+	}
+
+	public enum VinylId
+	{
+		None,
+		Stripes,
+		Flames
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MELeaderboardController : MonoBehaviour
+{
+	public enum Type
+	{
+		Global,
+		Country,
+		Facebook
+	}
+}

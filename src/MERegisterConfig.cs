@@ -1,0 +1,4 @@
+public static class MERegisterConfig
+{
+	public static float userNitroSensivility = 1f;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PopupShowable : MonoBehaviour
+{
+	public void ShowWindow()
+	{
+		gameObject.SetActive(true);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SmoothFollow : MonoBehaviour
+{
+	public float strength = 1f;
+}
