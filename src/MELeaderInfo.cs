@@ -321,7 +321,7 @@ public class MELeaderInfo : DataSerializer<MELeaderInfo>
     }
     
     /// <summary>
-    /// This orders by level, highest first, and appends nothing. A null item returns the input
+    /// This orders by points, highest first, and appends nothing. A null item returns the input
     /// array itself.
     /// </summary>
     public static MELeaderInfo[] Insert(MELeaderInfo[] items, MELeaderInfo item, int startIndex = -1)
@@ -332,7 +332,7 @@ public class MELeaderInfo : DataSerializer<MELeaderInfo>
         List<MELeaderInfo> unsortedItems = items.ToList();
         unsortedItems.Add(item);
         
-        MELeaderInfo[] sortedItems = unsortedItems.OrderByDescending(_item => _item.level).ToArray();
+        MELeaderInfo[] sortedItems = unsortedItems.OrderByDescending(_item => _item.points).ToArray();
         
         if(sortedItems.Length > 0)
         {
