@@ -178,6 +178,6 @@ public class MELeaderInfoUIItem : MonoBehaviourExt
         this.type = type;
         this.cacheAvatars = cacheAvatars;
         
-        UpdateInfo(info, number);
+        UpdateInfo(info, number, cacheAvatars);
     }
 }
