@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using CodeStage.AntiCheat.ObscuredTypes;
 using CustomDataTypes;
 using DataModel.DataSpace;
 using ServerActions;
@@ -174,7 +175,7 @@ public class MELeaderInfo : DataSerializer<MELeaderInfo>
     /// </summary>
     public static void SaveToPrefs(MELeaderboardController.Type type, MapId mapId, MELeaderInfo instance)
     {
-        CheatToolkit.SetString("MELeaderInfo" + "_" + type.ToString() + "_" + mapId.ToString(), Serialize(instance));
+        ObscuredPrefs.SetString("MELeaderInfo" + "_" + type.ToString() + "_" + mapId.ToString(), Serialize(instance));
     }
 
     /// <summary>
@@ -184,7 +185,7 @@ public class MELeaderInfo : DataSerializer<MELeaderInfo>
     /// </summary>
     public static MELeaderInfo LoadFromPrefs(MELeaderboardController.Type type, MapId mapId)
     {
-        string gameData = CheatToolkit.GetString("MELeaderInfo" + "_" + type.ToString() + "_" + mapId.ToString(), string.Empty);
+        string gameData = ObscuredPrefs.GetString("MELeaderInfo" + "_" + type.ToString() + "_" + mapId.ToString(), string.Empty);
 
         if(!string.IsNullOrEmpty(gameData))
         {
@@ -199,7 +200,7 @@ public class MELeaderInfo : DataSerializer<MELeaderInfo>
 
     public static void ClearMy(MELeaderboardController.Type type, MapId mapId)
     {
-        CheatToolkit.DeleteKey("MELeaderInfo" + "_" + type.ToString() + "_" + mapId.ToString());
+        ObscuredPrefs.DeleteKey("MELeaderInfo" + "_" + type.ToString() + "_" + mapId.ToString());
     }
 
     /// <summary>
